@@ -48,20 +48,28 @@ public class ScoreManager : MonoBehaviour
 		bool newHighScore = false;
 		for (int a = 0; a < highScores.Length; a++)
 		{
-			// From the first stored score above this run's score, entries move one slot later.
-			if (score < highScores[a])
+			// This run's score takes the slot of the first stored score below it, and from there
+			// entries move one slot later. When the table is full, the last one drops.
+			if (!newHighScore && score > highScores[a])
 			{
 				newHighScore = true;
+				newArray[a] = score;
 			}
 
 			if (newHighScore && a + 1 < newArray.Length)
 			{
 				newArray[a + 1] = highScores[a];
 			}
-			else
+			else if (!newHighScore)
 			{
 				newArray[a] = highScores[a];
 			}
+		}
+
+		// A score no higher than any stored one goes last, if the table has room.
+		if (!newHighScore && highScores.Length < newArrayLength)
+		{
+			newArray[highScores.Length] = score;
 		}
 
 		SaveData.SetIntArray("HighScores", newArray);
