@@ -173,15 +173,19 @@ public class JobTests : Play {
 	}
 
 	[Fact]
-	public void ABulletKillsAStandingHeroAndTheGameRestartsButPassesOverACrouchingOne () {
+	public void ABulletBreaksATableAndKillsAStandingHeroThenTheGameRestartsButPassesOverACrouchingOne () {
 		StartGame();
 		GameObject bullet = Root("Enemy(Clone)").GetComponent<EnemyController>().enemyTurret.BulletPrefab;
-		GameObject.Instantiate(bullet, new Vector3(0, 2, 6), Quaternion.AngleAxis(180, Vector3.up));
+		Quaternion towardHero = Quaternion.AngleAxis(180, Vector3.up);
+		GameObject.Instantiate(bullet, new Vector3(3, 2, 14), towardHero);
+		GameObject.Instantiate(bullet, new Vector3(0, 2, 6), towardHero);
 		Run("0.6 LeftControl");
+		Assert.Contains("sound: shoot", output.ToString());
+		Near(new Vector3(3, 0, 10), Root("TableBroken(Clone)").transform.position);
 		Assert.False(HeroHealth.Instance.isDead);
 		Assert.Null(Root("Bullet(Clone)"));
 
-		GameObject.Instantiate(bullet, new Vector3(0, 2, 6), Quaternion.AngleAxis(180, Vector3.up));
+		GameObject.Instantiate(bullet, new Vector3(0, 2, 6), towardHero);
 		Run("0.6");
 		Assert.True(HeroHealth.Instance.isDead);
 		Assert.Contains("sound: hit", output.ToString());
@@ -191,17 +195,6 @@ public class JobTests : Play {
 		Assert.Equal(AppState.Title, AppManager.Instance.state);
 		Assert.Null(Root("Hero(Clone)"));
 		Assert.NotNull(Root("Main Camera"));
-	}
-
-	[Fact]
-	public void ABulletThatHitsATableBreaksIt () {
-		StartGame();
-		GameObject bullet = Root("Enemy(Clone)").GetComponent<EnemyController>().enemyTurret.BulletPrefab;
-		GameObject.Instantiate(bullet, new Vector3(3, 2, 14), Quaternion.AngleAxis(180, Vector3.up));
-		Run("0.5 LeftControl");
-		Assert.Contains("sound: shoot", output.ToString());
-		Assert.Null(Root("Bullet(Clone)"));
-		Near(new Vector3(3, 0, 10), Root("TableBroken(Clone)").transform.position);
 	}
 
 	[Fact]
