@@ -34,7 +34,7 @@ public class Config : MonoBehaviour {
 
 	public float MouseSensitivityY {
 		get {
-			return (float)(2 * InvertY);
+			return 2 * InvertY;
 		}
 	}
 

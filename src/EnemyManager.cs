@@ -65,7 +65,7 @@ public class EnemyManager : MonoBehaviour {
 		// unchanged.
 		Waypoint waypoint = WaypointManager.Instance.GetRandomWaypointForTier(0);
 		if (waypoint != null) {
-			GameObject enemyObject = (GameObject)Instantiate(EnemyPrefab);
+			GameObject enemyObject = Instantiate(EnemyPrefab);
 			EnemyMove enemyMove = enemyObject.GetComponent<EnemyMove>();
 			enemyMove.StartAtWaypoint(waypoint);
 			enemyObjectList.Add(enemyObject);

@@ -35,7 +35,7 @@ public class Waypoint : MonoBehaviour
 			// goes with the waypoint.
 			Vector3 spawnPosition = new Vector3(transform.position.x, 0f, transform.position.z);
 
-			propObject = (GameObject)Instantiate(SpawnPropPrefab, spawnPosition, SpawnPropPrefab.transform.rotation);
+			propObject = Instantiate(SpawnPropPrefab, spawnPosition, SpawnPropPrefab.transform.rotation);
 			propObject.transform.parent = transform;
 		}
 	}
